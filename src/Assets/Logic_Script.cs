@@ -875,7 +875,7 @@ public class Logic_Script : MonoBehaviour
                     Skill_Effects = new Dictionary<string, double>
                     {
                         {"Arcana", 2},
-                        {"Enchanted" , 2}
+                        {"Enchanting" , 2}
                     }
                 }
             },
@@ -1440,9 +1440,9 @@ public class Logic_Script : MonoBehaviour
         {
             Resource_Panel_Rects[j].anchoredPosition = Resource_Panel_Rects[j].anchoredPosition + new Vector2(0, Resource_Panel_Distance);
         }
+        Resource_ScrollView_Position = Resource_ScrollView_Position + Resource_Panel_Distance;
         Production_Window.content.sizeDelta = new Vector2(Production_Window.content.sizeDelta.x, -Resource_ScrollView_Position);
         Canvas.ForceUpdateCanvases();
-        Resource_ScrollView_Position = Resource_ScrollView_Position + Resource_Panel_Distance;
         Resource_Switch(Resource_Panel_Names[0]);
     }
     private void Resource_Switch(string ResName)
@@ -1497,9 +1497,9 @@ public class Logic_Script : MonoBehaviour
         {
             Craft_Panel_Rects[j].anchoredPosition = Craft_Panel_Rects[j].anchoredPosition + new Vector2(0, Craft_Panel_Distance);
         }
+        Craft_ScrollView_Position = Craft_ScrollView_Position + Craft_Panel_Distance;
         Craft_Window.content.sizeDelta = new Vector2(Craft_Window.content.sizeDelta.x, -Craft_ScrollView_Position);
         Canvas.ForceUpdateCanvases();
-        Craft_ScrollView_Position = Craft_ScrollView_Position + Craft_Panel_Distance;
         Resource_Switch(Resource_Panel_Names[0]);
     }
     private void Craft_Switch(string CraftName)
@@ -1567,9 +1567,9 @@ public class Logic_Script : MonoBehaviour
         {
             Construct_Panel_Rects[j].anchoredPosition = Construct_Panel_Rects[j].anchoredPosition + new Vector2(0, Construct_Panel_Distance);
         }
+        Construct_ScrollView_Position = Construct_ScrollView_Position + Construct_Panel_Distance;
         Construct_Window.content.sizeDelta = new Vector2(Construct_Window.content.sizeDelta.x, -Construct_ScrollView_Position);
         Canvas.ForceUpdateCanvases();
-        Construct_ScrollView_Position = Construct_ScrollView_Position + Construct_Panel_Distance;
         Resource_Switch(Resource_Panel_Names[0]);
         if (My_Constructs[name].Removals != null)
         {
