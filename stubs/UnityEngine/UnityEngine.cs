@@ -76,7 +76,6 @@ namespace UnityEngine
 
         public override string name { get; set; }
         public Transform transform { get; private set; }
-        public bool activeSelf => active;
         public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public void SetActive(bool value) => active = value;
