@@ -147,6 +147,11 @@ public class Game_Tests
         Assert.True(Game.Hover("Crude Axe"));
         Assert.Equal("  Rope | 0 | 0% | [Leaves: 10]", Line("Rope"));
         Assert.Equal("  Crude Axe | 0 | 0% | [Sticks: 20, Rope: 2, Rocks: 5] | [Max: 1, Chopping: 1.5]", Line("Crude Axe"));
+        // filled again, the tooltips show each line once
+        GameObject Axe = Game.Logic.Construct_Window.content.Cast<Transform>().First().gameObject;
+        Game.Logic.FindComponentByName<Requirements_Info_Script>(Axe, "Button (Legacy)").Modify_Info_Panel();
+        Game.Logic.FindComponentByName<Effects_Info_Script>(Axe, "Button (Legacy)").Modify_Info_Panel();
+        Assert.Equal("  Crude Axe | 0 | 0% | [Sticks: 20, Rope: 2, Rocks: 5] | [Max: 1, Chopping: 1.5]", Line("Crude Axe"));
         Assert.True(Game.Leave("Rope"));
         Assert.True(Game.Leave("Crude Axe"));
         Assert.DoesNotContain("[", Game.Show());

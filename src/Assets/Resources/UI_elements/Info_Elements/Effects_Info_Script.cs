@@ -78,6 +78,7 @@ public class Effects_Info_Script : MonoBehaviour, IPointerEnterHandler, IPointer
         Effects_Rect.sizeDelta = new Vector2(Effects_Rect.sizeDelta.x, 
             23 * Costs.Count);
 
+        Effects.text = "";
         foreach (var (key, value) in Costs)
         {
             if (value < 1000)

@@ -75,6 +75,7 @@ public class Requirements_Info_Script : MonoBehaviour, IPointerEnterHandler, IPo
         Also_Move.sizeDelta = new Vector2(Also_Move.sizeDelta.x, 23 * Costs.Count);
         Requirements_Rect.sizeDelta = new Vector2(Requirements_Rect.sizeDelta.x, 23 * Costs.Count);
 
+        Requirements.text = "";
         foreach (var (key, value) in Costs)
         {
             if (value < 1000)
