@@ -14,7 +14,7 @@ public class Effects_Info_Script : MonoBehaviour, IPointerEnterHandler, IPointer
     private RectTransform Also_Move;
     private Text Effects;
     private RectTransform Effects_Rect;
-    private Dictionary<string, double> Costs;
+    private Dictionary<string, double> Effect_Values;
 
     private RectTransform Button_Rect;
     private Vector2 Local_Point;
@@ -70,16 +70,16 @@ public class Effects_Info_Script : MonoBehaviour, IPointerEnterHandler, IPointer
 
     public void Modify_Info_Panel()
     {
-        Costs = LogicScript.Return_Effects(Name);
+        Effect_Values = LogicScript.Return_Effects(Name);
         Info_Rect.sizeDelta = new Vector2(Info_Rect.sizeDelta.x, 
-            4 + 23 * Costs.Count);
+            4 + 23 * Effect_Values.Count);
         Also_Move.sizeDelta = new Vector2(Also_Move.sizeDelta.x, 
-            23 * Costs.Count);
+            23 * Effect_Values.Count);
         Effects_Rect.sizeDelta = new Vector2(Effects_Rect.sizeDelta.x, 
-            23 * Costs.Count);
+            23 * Effect_Values.Count);
 
         Effects.text = "";
-        foreach (var (key, value) in Costs)
+        foreach (var (key, value) in Effect_Values)
         {
             if (value < 1000)
                 Effects.text += key + ": " + value.ToString() + "\n";
