@@ -1329,16 +1329,16 @@ public class Logic_Script : MonoBehaviour
                 Bar_Overflow = My_Skills[Active_Skill].Skill_Progress;
                 My_Skills[Active_Skill].Skill_Level = My_Skills[Active_Skill].Skill_Level + (int)Math.Floor(Bar_Overflow);
                 My_Skills[Active_Skill].Skill_Progress = My_Skills[Active_Skill].Skill_Progress - Math.Floor(Bar_Overflow);
-                My_Skills[Active_Skill].Skill_Difficulty = My_Skills[Active_Skill].Skill_Difficulty * Math.Pow(1.1, (int)Math.Floor(Bar_Overflow));
-                My_Skills[Active_Skill].Skill_Bonus = My_Skills[Active_Skill].Skill_Bonus * Math.Pow(1.05, (int)Math.Floor(Bar_Overflow));
+                My_Skills[Active_Skill].Skill_Difficulty = My_Skills[Active_Skill].Skill_Difficulty * Math.Pow(1.1, Math.Floor(Bar_Overflow));
+                My_Skills[Active_Skill].Skill_Bonus = My_Skills[Active_Skill].Skill_Bonus * Math.Pow(1.05, Math.Floor(Bar_Overflow));
             }
             if (My_Skills[Active_Skill].Soul_Progress >= 1)
             {
                 Bar_Overflow = My_Skills[Active_Skill].Soul_Progress;
                 My_Skills[Active_Skill].Soul_Level = My_Skills[Active_Skill].Soul_Level + (int)Math.Floor(Bar_Overflow);
                 My_Skills[Active_Skill].Soul_Progress = My_Skills[Active_Skill].Soul_Progress - Math.Floor(Bar_Overflow);
-                My_Skills[Active_Skill].Soul_Difficulty = My_Skills[Active_Skill].Soul_Difficulty * Math.Pow(1.2, (int)Math.Floor(Bar_Overflow));
-                My_Skills[Active_Skill].Soul_Pending = My_Skills[Active_Skill].Soul_Pending * Math.Pow(1.05, (int)Math.Floor(Bar_Overflow));
+                My_Skills[Active_Skill].Soul_Difficulty = My_Skills[Active_Skill].Soul_Difficulty * Math.Pow(1.2, Math.Floor(Bar_Overflow));
+                My_Skills[Active_Skill].Soul_Pending = My_Skills[Active_Skill].Soul_Pending * Math.Pow(1.05, Math.Floor(Bar_Overflow));
             }
         }
 
