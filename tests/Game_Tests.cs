@@ -135,7 +135,7 @@ public class Game_Tests
         Assert.Equal(new[] { "Gathering", "Crafts", "Chopping", "Mining" }, Labels("Skill_Window"));
         Assert.Equal(new float[] { 0, -60, -120 },
             Game.Logic.Production_Window.content.Cast<RectTransform>().Select(P => P.anchoredPosition.y));
-        // the content fits its panels after a removal (Logic_Script slip)
+        // the content fits its panels after a removal
         Assert.Equal(180, Game.Logic.Production_Window.content.sizeDelta.y);
     }
 
